@@ -91,6 +91,7 @@ public class Quest_Board : MonoBehaviour
                     quest_pointer = -1;
                     next_quest_pointer += 1;
                     quest_title_text = "No Quest";
+                    active_quest_text.text = quest_title_text;
                 }
             }
         }
