@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return PlayerLoop.objects.SelectMany(game_object => game_object.components).OfType<T>().FirstOrDefault();
+            return PlayerLoop.Components<T>().FirstOrDefault();
         }
     }
 

@@ -28,7 +28,7 @@ namespace UnityEngine
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
         {
             var hit = new RaycastHit2D();
-            foreach (var box in PlayerLoop.Boxes())
+            foreach (var box in PlayerLoop.Components<BoxCollider2D>())
             {
                 var entry = Entry(box, origin, direction);
                 if (entry > 0 && entry <= distance)

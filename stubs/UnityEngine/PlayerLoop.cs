@@ -26,15 +26,16 @@ namespace UnityEngine
             return prefab;
         }
 
-        internal static List<BoxCollider2D> Boxes()
+        // The components of that type in the scene, in the order their objects were made.
+        internal static List<T> Components<T>()
         {
-            return objects.SelectMany(game_object => game_object.components).OfType<BoxCollider2D>().ToList();
+            return objects.SelectMany(game_object => game_object.components).OfType<T>().ToList();
         }
 
         // One frame: Start on each new behaviour, Update on each enabled one, the triggers, then the animators.
         public static void Frame()
         {
-            var behaviours = objects.SelectMany(game_object => game_object.components).OfType<MonoBehaviour>().ToList();
+            var behaviours = Components<MonoBehaviour>();
             foreach (var behaviour in behaviours.Where(behaviour => !behaviour.started))
             {
                 behaviour.started = true;
@@ -45,7 +46,7 @@ namespace UnityEngine
                 behaviour.Call("Update");
             }
 
-            var boxes = Boxes();
+            var boxes = Components<BoxCollider2D>();
             var overlapping = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Count; i++)
             {
@@ -63,7 +64,7 @@ namespace UnityEngine
             Send(exits, "OnTriggerExit2D");
             Send(enters, "OnTriggerEnter2D");
 
-            foreach (var animator in objects.SelectMany(game_object => game_object.components).OfType<Animator>().ToList())
+            foreach (var animator in Components<Animator>())
             {
                 animator.Move();
             }
