@@ -276,6 +276,9 @@ public class Game_Tests
         Assert.Equal("MOVE", State);
         Assert.True(music[0].isPlaying);
         Assert.False(music[1].isPlaying);
+        Run_Until(() => Hero.x < 0, -1);
+        Accept_First_Quest();
+        Assert.Equal(1, quest_board.enemies_killed);
     }
 
     [Fact]

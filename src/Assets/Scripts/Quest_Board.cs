@@ -55,6 +55,7 @@ public class Quest_Board : MonoBehaviour
                     }
                     active_quest_text.text = "Active Quest: " + quest_title_text;
                     enemies_killed = 0;
+                    quests[quest_pointer].quest_started = true;
                 }
             }
             quest_board_canvas.GetComponent<Canvas>().enabled = false;
