@@ -110,7 +110,7 @@ public class Player_Controller : MonoBehaviour
 
             if (this_state == "Down Idle" || this_state == "Walk Down")
             {
-                RaycastHit2D this_hit = Physics2D.Raycast((Vector2)transform.position, Vector2.down, interact_distance);
+                RaycastHit2D this_hit = Physics2D.Raycast(transform.position, Vector2.down, interact_distance);
                 if (this_hit)
                 {
                     this_hit.collider.gameObject.SendMessage("Interact");
@@ -118,7 +118,7 @@ public class Player_Controller : MonoBehaviour
             }
             else if (this_state == "Up Idle" || this_state == "Walk Up")
             {
-                RaycastHit2D this_hit = Physics2D.Raycast((Vector2)transform.position, Vector2.up, interact_distance);
+                RaycastHit2D this_hit = Physics2D.Raycast(transform.position, Vector2.up, interact_distance);
                 if (this_hit)
                 {
                     this_hit.collider.gameObject.SendMessage("Interact");
@@ -126,7 +126,7 @@ public class Player_Controller : MonoBehaviour
             }
             else if (this_state == "Left Idle" || this_state == "Walk Left")
             {
-                RaycastHit2D this_hit = Physics2D.Raycast((Vector2)transform.position, Vector2.left, interact_distance);
+                RaycastHit2D this_hit = Physics2D.Raycast(transform.position, Vector2.left, interact_distance);
                 if (this_hit)
                 {
                     this_hit.collider.gameObject.SendMessage("Interact");
@@ -134,7 +134,7 @@ public class Player_Controller : MonoBehaviour
             }
             else if (this_state == "Right Idle" || this_state == "Walk right")
             {
-                RaycastHit2D this_hit = Physics2D.Raycast((Vector2)transform.position, Vector2.right, interact_distance);
+                RaycastHit2D this_hit = Physics2D.Raycast(transform.position, Vector2.right, interact_distance);
                 if (this_hit)
                 {
                     this_hit.collider.gameObject.SendMessage("Interact");
